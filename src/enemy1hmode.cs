@@ -114,10 +114,8 @@ public class enemy1hmode : MonoBehaviour
      }
         }
          IEnumerator move(){
-            movechu = true;
-            // When dankai is 2 or more, movechu is set but never cleared, so all later hits are
-            // ignored.
             if(dankai < 2){
+            movechu = true;
             // Each 0.2 second leg has the same speed in opposite directions, so the body ends near
             // where it started.
             rb2d.velocity = Vector3.up;

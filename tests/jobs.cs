@@ -350,6 +350,20 @@ public class jobs
     }
 
     [Fact]
+    public void job11_tama_hits_go_on_raising_the_gauge_at_dankai_2_and_3()
+    {
+        var s = stage("stage2-h");
+        var h = s.henemy.GetComponent<enemy1hmode>();
+        var hearts = false;
+        until(s, () => (hearts |= GameObject.FindGameObjectWithTag("heart")) && h.hpoint >= h.henka3, 90);
+        Assert.True(hearts);
+        Assert.True(h.hpoint >= h.henka3);
+        s.shot = "nazotama";
+        until(s, () => h.hclear, 5);
+        Assert.True(h.hclear);
+    }
+
+    [Fact]
     public void job11_the_gauge_at_henka1_loads_taiken()
     {
         var s = stage("stage3-h");

@@ -25,17 +25,22 @@ public static class Program
             Console.Error.WriteLine("SCENE: " + string.Join(", ", stagemaker.stages));
             return 2;
         }
-        var s = stagemaker.make(scene);
+        Func<string, stagemaker> load = name =>
+        {
+            var m = stagemaker.make(name);
+            m.shot = shot; m.lose = lose; m.press = press;
+            return m;
+        };
+        var s = load(scene);
         for (double played = 0; played < seconds - 1e-6; played += Engine.step)
         {
-            s.shot = shot; s.lose = lose; s.press = press;
             s.frame();
             if (Math.Round(s.time / Engine.step) % 50 == 0) Console.WriteLine(s.line());
             var next = SceneManager.requested;
             if (next == null) continue;
             Console.WriteLine($"{s.time,5:0}s {scene} loads {next}");
             if (Array.IndexOf(stagemaker.stages, next) < 0) return 0;
-            s = stagemaker.make(scene = next);
+            s = load(scene = next);
         }
         return 0;
     }

@@ -41,7 +41,6 @@ namespace UnityEngine
     {
         internal float angle;
         public static Quaternion identity => default;
-        public Vector3 eulerAngles => new Vector3(0, 0, angle);
 
         public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection) => new Quaternion
         {

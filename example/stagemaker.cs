@@ -27,7 +27,7 @@ public class stagemaker
     {
         var o = new GameObject(name) { tag = tag };
         o.transform.position = new Vector3(x, y, 0);
-        o.AddComponent<SpriteRenderer>().sprite = new Sprite { name = name };
+        o.AddComponent<SpriteRenderer>().sprite = face(name);
         if (w > 0) o.AddComponent<BoxCollider2D>().size = new Vector2(w, h);
         if (body) o.AddComponent<Rigidbody2D>();
         return o;
@@ -84,7 +84,7 @@ public class stagemaker
         var who = new[] { "neko", "inu", "gori" }[s.number - 1];
         add(minion, game("zako" + who + "control"), ("zako" + who + "HP", 3), ("speed", 1.5f), ("heart", s.heart), ("bakuhatu", s.bakuhatu));
         if (s.number == 3)
-            minion.GetComponent<zakogoricontrol>().enemytama = prefab(add(obj("zakotama", "enemytama", 0, 0, 0.4f, 0.4f, true), typeof(zakotamacontrol)).gameObject);
+            minion.GetComponent<zakogoricontrol>().enemytama = tama("zakotama", typeof(zakotamacontrol));
 
         s.henemy = obj("h-enemy", "h-enemy", 0, 3, s.hmode ? 3 : 0, 3, s.hmode);
         add(s.henemy, typeof(enemy1hmode), ("spriteRenderer", s.henemy.GetComponent<SpriteRenderer>()),

@@ -25,8 +25,8 @@ public class zakogorimaker : MonoBehaviour
     {
         yield return new WaitForSeconds(0.2f);  //?X?^?[?g?????Ê??E?Ô??x???E?Ë¯?????x???E?~?\)
         // Only tested between waves; each wave takes 7, so a count that is not a multiple of 7
-        // goes negative, never equals 0, and bossfight is never set.
-        while (zakokazu!=0 & player.activeSelf)
+        // ends below 0, which also calls the boss.
+        while (zakokazu>0 & player.activeSelf)
         {
             
             make();
@@ -49,7 +49,7 @@ public class zakogorimaker : MonoBehaviour
             yield return new WaitForSeconds(3);
         }
 
-        if (zakokazu == 0) Invoke("chien", 3);
+        if (zakokazu <= 0) Invoke("chien", 3);
     }
 
     void chien()
@@ -63,7 +63,7 @@ public class zakogorimaker : MonoBehaviour
         inurandom = Random.Range(-4.7f, 4.7f);   //?Ê?u???E1?R??E?????,?{?c??
         gori.transform.position = new Vector3(inurandom, 11+tatezurasi, 0);
         Instantiate(gori);
-        // One per spawned enemy; the wave loop depends on this reaching exactly 0.
+        // One per spawned enemy; the wave loop ends once this is 0 or less.
         zakokazu-=1;
 
     }

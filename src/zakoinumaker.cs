@@ -24,9 +24,9 @@ public class zakoinumaker : MonoBehaviour
     IEnumerator Spawn()
     {
         yield return new WaitForSeconds(0.2f);  //?X?^?[?g?????Ê??E?Ô??x???E?Ë¯?????x???E?~?\)
-        // Seven spawns per wave, so zakokazu must be a multiple of 7 to hit exactly 0 and end the
-        // loop.
-        while (zakokazu!=0 & player.activeSelf)
+        // Seven spawns per wave, so a zakokazu that is not a multiple of 7 ends below 0, which
+        // also ends the loop.
+        while (zakokazu>0 & player.activeSelf)
         {
             make();
             // Enemies stack 1 unit apart, y 11 to 17.
@@ -48,7 +48,7 @@ public class zakoinumaker : MonoBehaviour
             yield return new WaitForSeconds(3);
         }
 
-        if (zakokazu == 0) Invoke("chien", 0);
+        if (zakokazu <= 0) Invoke("chien", 0);
     }
 
     void chien()

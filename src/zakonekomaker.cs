@@ -24,9 +24,9 @@ public class zakonekomaker : MonoBehaviour
     IEnumerator Spawn()
     {
         yield return new WaitForSeconds(0.2f);  //?X?^?[?g?????Ê??E?Ô??x???E?Ë¯?????x???E?~?\)
-        // Seven per wave, so zakokazu must be a multiple of 7 to reach exactly 0 and leave the
-        // loop.
-        while (zakokazu!=0 & player.activeSelf)
+        // Seven per wave, so a zakokazu that is not a multiple of 7 ends below 0, which also
+        // leaves the loop.
+        while (zakokazu>0 & player.activeSelf)
         {
             
             nekomake();
@@ -47,7 +47,7 @@ public class zakonekomaker : MonoBehaviour
             yield return new WaitForSeconds(3);
         }
 
-        if (zakokazu == 0) Invoke("chien", 0);
+        if (zakokazu <= 0) Invoke("chien", 0);
     }
 
     void chien()

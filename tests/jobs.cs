@@ -77,6 +77,13 @@ public class jobs
         Engine.Run(3);
         Assert.True(maker.bossfight);
 
+        // A count that is not a multiple of seven still calls the boss.
+        s = stage("stage3");
+        maker = s.zako.GetComponent<zakogorimaker>();
+        maker.zakokazu = 10;
+        Engine.Run(9.3);
+        Assert.True(maker.bossfight);
+
         s = stage("stage2");
         s.player.SetActive(false);
         Engine.Run(4);

@@ -39,7 +39,7 @@ public class cloth2control : MonoBehaviour
     yield return new WaitForSeconds(0.1f);
     gameObject.GetComponent<SpriteRenderer>().color = Color.white;
     cloth2HP--;
-    if(cloth2HP <= 0){
+    if(cloth2HP == 0){
         // The explosion prefab's own position is changed before each Instantiate, so every copy
         // spawns where the prefab was last placed.
         bakuhatu.transform.position = new Vector3(transform.position.x-1,transform.position.y+1.5f-0.5f,0);

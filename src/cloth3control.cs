@@ -39,7 +39,7 @@ public class cloth3control : MonoBehaviour
     yield return new WaitForSeconds(0.1f);
     gameObject.GetComponent<SpriteRenderer>().color = Color.white;
     cloth3HP--;
-    if(cloth3HP <= 0){
+    if(cloth3HP == 0){
         // The bursts sit at x-0.2, x+0.3 and x+0.8. The outer two are at y, and the middle one is
         // 0.5 higher.
         bakuhatu.transform.position = new Vector3(transform.position.x-0.2f,transform.position.y+0.5f-0.5f,0);

@@ -33,7 +33,7 @@ public class clothcontrol : MonoBehaviour
     yield return new WaitForSeconds(0.1f);
     gameObject.GetComponent<SpriteRenderer>().color = Color.white;
     clothHP--;
-    if(clothHP <= 0){
+    if(clothHP == 0){
         bakuhatu.transform.position = new Vector3(transform.position.x-1.5f,transform.position.y+1.5f-0.5f,0);
         yield return new WaitForSeconds(0.2f);
         Instantiate(bakuhatu);

@@ -77,7 +77,7 @@ public class enemyhikaritama : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         GetComponent<SpriteRenderer>().color = Color.white;
         hikariHP--;
-        if (hikariHP <= 0)
+        if (hikariHP == 0)
         {
             // Positions the explosion prefab itself before spawning it.
             bakuhatu.transform.position = new Vector3(transform.position.x + 0, transform.position.y + 0, 0);

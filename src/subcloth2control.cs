@@ -27,7 +27,7 @@ public class subcloth2control : MonoBehaviour
     yield return new WaitForSeconds(0.1f);
     gameObject.GetComponent<SpriteRenderer>().color = Color.white;
     subcloth2HP--;
-    if(subcloth2HP <= 0){
+    if(subcloth2HP == 0){
         bakuhatu.transform.position = new Vector3(transform.position.x-1,transform.position.y+1.5f-0.5f,0);
         yield return new WaitForSeconds(0.2f);
         Instantiate(bakuhatu);

@@ -22,7 +22,7 @@ public class subclothcontrol : MonoBehaviour
     yield return new WaitForSeconds(0.1f);
     gameObject.GetComponent<SpriteRenderer>().color = Color.white;
     subclothHP--;
-    if(subclothHP <= 0){
+    if(subclothHP == 0){
         bakuhatu.transform.position = new Vector3(transform.position.x-1,transform.position.y+1.5f-0.5f,0);
         yield return new WaitForSeconds(0.2f);
         Instantiate(bakuhatu);

@@ -21,6 +21,7 @@ public class zakogoricontrol : MonoBehaviour
     public GameObject enemytama;
     public GameObject hpoint;
     private enemy1hmode script;
+    private bool sinda;
     void Start()
     {
         hpoint = GameObject.FindGameObjectWithTag("h-enemy");
@@ -122,10 +123,11 @@ public class zakogoricontrol : MonoBehaviour
             yield return new WaitForSeconds(0.1f);
             GetComponent<SpriteRenderer>().color = Color.white;
             // HP drops 0.2 seconds after the hit, so several overlapping coroutines can push it
-            // below 0; <= keeps them all dying.
+            // below 0; only the first of them to get there explodes.
             zakogoriHP -= 1;
-            if(zakogoriHP<=0)
+            if(zakogoriHP<=0 & !sinda)
             {
+                sinda = true;
                 bakuhatu.transform.position = new Vector3(transform.position.x,transform.position.y,0);
                 Instantiate(bakuhatu);
                 yield return new WaitForSeconds(0.2f);
@@ -137,9 +139,9 @@ public class zakogoricontrol : MonoBehaviour
     }
 
     void Update(){
-        // While the hmode target's hpoint is 100 or more, this starts a new death coroutine every
-        // frame until the object deactivates.
-        if(script.hpoint>=100){
+        // Once the hmode target's hpoint is 100 or more, this starts one death coroutine:
+        // zakogoriHP is no longer above 0 after.
+        if(script.hpoint>=100 & zakogoriHP>0){
             zakogoriHP=0;
             StartCoroutine(Spawn());
         }

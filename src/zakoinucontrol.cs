@@ -20,6 +20,7 @@ public class zakoinucontrol : MonoBehaviour
     private GameObject player;
     public GameObject hpoint;
     private enemy1hmode script;
+    private bool sinda;
     void Start()
     {
         hpoint = GameObject.FindGameObjectWithTag("h-enemy");
@@ -102,10 +103,12 @@ public class zakoinucontrol : MonoBehaviour
             GetComponent<SpriteRenderer>().color = Color.red;
             yield return new WaitForSeconds(0.1f);
             GetComponent<SpriteRenderer>().color = Color.white;
-            // Damage lands 0.2 seconds after the hit; stacked coroutines can drive HP below 0.
+            // Damage lands 0.2 seconds after the hit; stacked coroutines can drive HP below 0,
+            // and only the first of them to get there explodes.
             zakoinuHP -= 1;
-            if(zakoinuHP<=0)
+            if(zakoinuHP<=0 & !sinda)
             {
+                sinda = true;
                 bakuhatu.transform.position = new Vector3(transform.position.x,transform.position.y,0);
                 Instantiate(bakuhatu);
                 yield return new WaitForSeconds(0.2f);
@@ -116,8 +119,8 @@ public class zakoinucontrol : MonoBehaviour
     }
 
     void Update(){
-        // A new coroutine starts every frame until the object is inactive.
-        if(script.hpoint>=100){
+        // One death coroutine starts: zakoinuHP is no longer above 0 after.
+        if(script.hpoint>=100 & zakoinuHP>0){
             zakoinuHP=0;
             StartCoroutine(Spawn());
         }

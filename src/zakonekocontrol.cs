@@ -17,6 +17,7 @@ public class zakonekocontrol : MonoBehaviour
     public float speed;
     public GameObject hpoint;
     private enemy1hmode script;
+    private bool sinda;
     void Start()
     {
         hpoint = GameObject.FindGameObjectWithTag("h-enemy");
@@ -76,10 +77,12 @@ public class zakonekocontrol : MonoBehaviour
             GetComponent<SpriteRenderer>().color = Color.red;
             yield return new WaitForSeconds(0.1f);
             GetComponent<SpriteRenderer>().color = Color.white;
-            // HP drops after the 0.2 second flash; extra coroutines may overshoot below 0.
+            // HP drops after the 0.2 second flash; extra coroutines may overshoot below 0, but
+            // only the first to reach 0 explodes.
             zakonekoHP -= 1;
-            if(zakonekoHP<=0)
+            if(zakonekoHP<=0 & !sinda)
             {
+                sinda = true;
                 bakuhatu.transform.position = new Vector3(transform.position.x,transform.position.y,0);
                 Instantiate(bakuhatu);
                 yield return new WaitForSeconds(0.2f);
@@ -89,8 +92,8 @@ public class zakonekocontrol : MonoBehaviour
     }
 
     void Update(){
-        // Restarts the death coroutine every frame until deactivated.
-        if(script.hpoint>=100){
+        // Starts the death coroutine once: zakonekoHP is no longer above 0 after.
+        if(script.hpoint>=100 & zakonekoHP>0){
             zakonekoHP=0;
             StartCoroutine(Spawn());
         }

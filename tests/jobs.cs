@@ -127,10 +127,17 @@ public class jobs
         foreach (var z in dives)
             if (Math.Abs(z.transform.position.x) > 0.2f)
                 Assert.Equal(-Math.Sign(z.transform.position.x), Math.Sign(z.GetComponent<Rigidbody2D>().velocity.x));
-        stage("stage1");
+        var s = stage("stage1");
         Engine.Run(1.3);
-        foreach (var z in GameObject.FindGameObjectsWithTag("zako"))
+        var nekos = GameObject.FindGameObjectsWithTag("zako");
+        foreach (var z in nekos)
             Assert.Contains(z.GetComponent<Rigidbody2D>().velocity.x, new[] { 0f, 0.75f, -0.75f });
+
+        // At hpoint 100 each dies once, with one explosion.
+        s.henemy.GetComponent<enemy1hmode>().hpoint = 100;
+        Engine.Run(0.5);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("zako"));
+        Assert.Equal(nekos.Length, Array.FindAll(GameObject.FindGameObjectsWithTag("Untagged"), o => o.name == "bakuhatu").Length);
     }
 
     [Fact]

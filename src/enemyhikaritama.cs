@@ -34,8 +34,8 @@ public class enemyhikaritama : MonoBehaviour
         {
 
             float x = UnityEngine.Random.Range(-2f, 2f);
-            // Range(1, 2) with int arguments always returns 1, so the fall speed is speed*1.
-            float y = UnityEngine.Random.Range(1, 2);
+            // The fall speed is speed times 1 to 2.
+            float y = UnityEngine.Random.Range(1f, 2f);
             rb2d.velocity = new Vector3(x, -speed * y, 0);
         }
 

@@ -95,10 +95,10 @@ public class jobs
     public void job3_minions_shoot_take_hits_and_all_die_at_hpoint_100()
     {
         var s = stage("stage3");
-        Engine.Run(1.3);
+        Engine.Run(2.3);
         foreach (var z in GameObject.FindGameObjectsWithTag("zako"))
             Assert.Equal(-Math.Sign(z.transform.position.x), Math.Sign(z.GetComponent<Rigidbody2D>().velocity.x));
-        Engine.Run(3.7);
+        Engine.Run(2.7);
         var shots = GameObject.FindGameObjectsWithTag("enemytama");
         Assert.NotEmpty(shots);
         Assert.All(shots, t => Assert.NotNull(t.GetComponent<zakotamacontrol>()));
@@ -234,7 +234,7 @@ public class jobs
                 var v = (Vector3)t.GetComponent<Rigidbody2D>().velocity;
                 if (t.GetComponent<enemyhikaritama>() == null || v.magnitude == 0 || !seen.Add(t)) continue;
                 if (boss.bosstama) { burst++; Assert.Equal(1, v.magnitude, 3); }
-                else { falling++; Assert.Equal(-1, v.y); }
+                else { falling++; Assert.InRange(-v.y, 1f, 2f); }
             }
         });
         Assert.True(falling > 0 && burst > 0);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class laser2tamacontrol : MonoBehaviour
 {
-    Rigidbody2D aa;
+    Rigidbody2D rb2d;
     public GameObject boss1;
     public Transform bossichi;
     float speed = 20f;
@@ -18,10 +18,7 @@ public class laser2tamacontrol : MonoBehaviour
 
         script=boss1.GetComponent<Enemy2control>();
 
-        Vector2 convpos=boss1.transform.position;
-
-
-        aa=GetComponent<Rigidbody2D>();
+        rb2d=GetComponent<Rigidbody2D>();
 
         // Direction is read once in Start, so a later change to laserrandom does not steer a shot
         // already fired; any value outside 1 to 4 leaves velocity at zero.
@@ -29,20 +26,20 @@ public class laser2tamacontrol : MonoBehaviour
         {
             case 1:
 
-            aa.velocity=Vector3.down*speed;
+            rb2d.velocity=Vector3.down*speed;
             break;
             case 2:
 
-            aa.velocity=Vector3.up*speed;
+            rb2d.velocity=Vector3.up*speed;
             break;
             case 3:
             // Turned 90 degrees so the sprite lies along the horizontal path.
             transform.Rotate(new Vector3(0,0,90));
-            aa.velocity=Vector3.right*speed;
+            rb2d.velocity=Vector3.right*speed;
             break;
             case 4:
             transform.Rotate(new Vector3(0,0,-90));
-            aa.velocity=Vector3.left*speed;
+            rb2d.velocity=Vector3.left*speed;
             break;
         }
 

@@ -243,12 +243,12 @@ public class Enemy2control : MonoBehaviour
             }
             if(script.cloth1break & script2.cloth2break & !script3.cloth3break){
                 Vector3 pos = transform.position;
-                var bairitu = 0.07f;
+                var step = 0.07f;
                 // MoveTowards moves at most 0.07 units per frame toward the target, and only while
                 // both x and y are nonzero. Reaching x 0 or y 0 stops the movement.
                 if(pos.x != 0){
                 if(pos.y != 0){
-                    transform.position = Vector3.MoveTowards(transform.position,target.position,bairitu);
+                    transform.position = Vector3.MoveTowards(transform.position,target.position,step);
                 }
                 }
             }

@@ -143,7 +143,6 @@ public class Enemy3control : MonoBehaviour
             hyojyo = 3;
             rb2d.velocity = Vector3.zero;
             bosstama = true;
-            Vector3 b = transform.position;
             spriteRenderer.sprite = ikari;
             yield return new WaitForSeconds(0.2f);
             Instantiate(enemytama, transform.position, Quaternion.identity);
@@ -216,12 +215,12 @@ public class Enemy3control : MonoBehaviour
 
            if (script.cloth1break & !script2.cloth2break)
             {
-                Vector3 targe = transform.position;
+                Vector3 pos = transform.position;
                 float step = 0.07f;
 
                 // Moves toward target2 until x or y is exactly 0; float equality means this may
                 // only end when target2 itself lies on an axis.
-                if (targe.x != 0 & targe.y != 0 &  next == false)
+                if (pos.x != 0 & pos.y != 0 &  next == false)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, target2.position, step);
                 }
@@ -287,12 +286,12 @@ public class Enemy3control : MonoBehaviour
             } 
             if (script.cloth1break &  script2.cloth2break & !script3.cloth3break)
             {
-                Vector3 targ = transform.position;
-                float stes = 0.07f;
+                Vector3 pos = transform.position;
+                float step = 0.07f;
 
-                if (targ.x != 0 & targ.y != 0)
+                if (pos.x != 0 & pos.y != 0)
                 {
-                    transform.position = Vector3.MoveTowards(transform.position, target2.position, stes);
+                    transform.position = Vector3.MoveTowards(transform.position, target2.position, step);
                 }
 
             }

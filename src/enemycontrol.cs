@@ -109,7 +109,6 @@ public class enemycontrol : MonoBehaviour
         {
             rb2d.velocity = Vector3.zero;
             int i = 0;
-            Vector3 b = transform.position;
             hyojyo = 3;
             if (shokai == false)
             {
@@ -210,12 +209,12 @@ public class enemycontrol : MonoBehaviour
             }
             if (script.cloth1break & script2.cloth2break & !script3.cloth3break)
             {
-                Vector3 targe = transform.position;
+                Vector3 pos = transform.position;
                 float step = 0.07f;
 
                 // Stops approaching target once x or y is exactly 0; otherwise steps 0.07 units
                 // per frame.
-                if (targe.x != 0 & targe.y != 0)
+                if (pos.x != 0 & pos.y != 0)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, target.position, step);
                 }

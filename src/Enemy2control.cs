@@ -8,7 +8,7 @@ public class Enemy2control : MonoBehaviour
     float speed = 2;
     public SpriteRenderer spriteRenderer;
 
-    bool a;
+    bool tateidou;
     public float widemove = 5;
     public float lengthmove = 5;
     public GameObject enemytama;
@@ -80,7 +80,7 @@ public class Enemy2control : MonoBehaviour
         hyojyo = 2;     
         yield return new WaitForSeconds(1);
         int i = 0;
-        int I = 0;
+        int j = 0;
         // Random.Range on ints excludes the upper bound, so laserrandom is 1 to 4.
         laserrandom = Random.Range(1,5);
         while(i != 50 & !script2.cloth2break){
@@ -91,10 +91,10 @@ public class Enemy2control : MonoBehaviour
         // Setting the prefab's position makes every enemytama5 start at the boss's position at
         // this moment.
         enemytama5.transform.position = new Vector3(transform.position.x,transform.position.y,0);
-        while(I != 30 & !script2.cloth2break){
+        while(j != 30 & !script2.cloth2break){
         yield return new WaitForSeconds(0.1f); 
         Instantiate(enemytama5);
-        I++;   
+        j++;   
         }
         }
 
@@ -102,7 +102,7 @@ public class Enemy2control : MonoBehaviour
         // It only checks cloth3break between cycles.
         while(script.cloth1break & script2.cloth2break & !script3.cloth3break){
             rb2d.velocity = Vector3.zero;
-        int I = 0;
+        int j = 0;
         int i = 0;
         // kasan is the spacing between lasers, for example x = -4, -2, 0, 2, 4 for pattern 1.
         int kasan = 2;
@@ -114,7 +114,7 @@ public class Enemy2control : MonoBehaviour
         Instantiate(enemytama3,transform.position,transform.rotation);
         i++;   
         }
-        while(I != 30){
+        while(j != 30){
         yield return new WaitForSeconds(0.01f);
         if(player.activeSelf){
         if(laserrandom == 1){
@@ -183,7 +183,7 @@ public class Enemy2control : MonoBehaviour
         Instantiate(enemytama6);
         }
         }
-        I++;   
+        j++;   
         }
 
         }
@@ -230,10 +230,10 @@ public class Enemy2control : MonoBehaviour
                 if(script.cloth1break & !script2.cloth2break){
                     // The downward push is applied only on the first frame of phase 2. After that,
                     // velocity changes only at the y bounds.
-                    if(!a){
+                    if(!tateidou){
             rb2d.velocity = Vector3.down*speed;
                     }
-            a = true;
+            tateidou = true;
             if(transform.position.y >= lengthmove){
             rb2d.velocity = Vector3.up*-speed;
             }

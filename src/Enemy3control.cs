@@ -16,7 +16,7 @@ public class Enemy3control : MonoBehaviour
     public float lengthmove = 5;
     bool one;
     bool next;
-    bool flag;
+    bool agaru;
 
 
     public SpriteRenderer spriteRenderer;
@@ -236,50 +236,50 @@ public class Enemy3control : MonoBehaviour
                         one = true;
                     }
                     transform.position = Vector3.MoveTowards(transform.position, target.position, step);
-                    float a;
-                    float spead = 3f;
-                    float m = 5f;
-                    float e;
+                    float yure;
+                    float speed = 3f;
+                    float max = 5f;
+                    float yurehaba;
                     // Outside ±widemove the sideways term is zeroed so the sine wobble cannot push
                     // the boss further out.
                     if (transform.position.x >= widemove | transform.position.x <= -widemove)
                     {
-                        e = 0;
+                        yurehaba = 0;
                     }
                     else
                     {
-                        e = 0.035f;
+                        yurehaba = 0.035f;
                     }
 
-                    a = m * Mathf.Sin(Time.time * spead);
+                    yure = max * Mathf.Sin(Time.time * speed);
 
 
-                    // Vertical bounce: 0.105 units per frame inside ±lengthmove, with flag
-                    // remembering the direction after each edge hit.
+                    // Vertical bounce: 0.105 units per frame inside ±lengthmove, with agaru
+                    // remembering whether it goes up after each edge hit.
                     if (transform.position.y < lengthmove && transform.position.y > -lengthmove)
                     {
-                        if (flag == true)
+                        if (agaru == true)
                         {
-                            // Horizontal offset is a*e, at most 5*0.035 = 0.175 units per frame,
-                            // following sin(3t).
-                            transform.position = new Vector3(a * e + transform.position.x, 0.105f + transform.position.y, transform.position.z);
+                            // Horizontal offset is yure*yurehaba, at most 5*0.035 = 0.175 units per
+                            // frame, following sin(3t).
+                            transform.position = new Vector3(yure * yurehaba + transform.position.x, 0.105f + transform.position.y, transform.position.z);
                         }
                         else
                         {
-                            transform.position = new Vector3(a * e + transform.position.x, -0.105f + transform.position.y, transform.position.z);
+                            transform.position = new Vector3(yure * yurehaba + transform.position.x, -0.105f + transform.position.y, transform.position.z);
                         }
                     }
 
                     if (transform.position.y <= -lengthmove)
                     {
-                        transform.position = new Vector3(a * e + transform.position.x, 0.105f + transform.position.y, transform.position.z);
-                        flag = true;
+                        transform.position = new Vector3(yure * yurehaba + transform.position.x, 0.105f + transform.position.y, transform.position.z);
+                        agaru = true;
                     }
 
                     if (transform.position.y >= lengthmove)
                     {
-                        transform.position = new Vector3(a * e + transform.position.x, -0.105f + transform.position.y, transform.position.z);
-                        flag = false;
+                        transform.position = new Vector3(yure * yurehaba + transform.position.x, -0.105f + transform.position.y, transform.position.z);
+                        agaru = false;
                     }
                 }
 

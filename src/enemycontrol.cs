@@ -32,7 +32,7 @@ public class enemycontrol : MonoBehaviour
     public Sprite egao;
     public Sprite ikari;
     public Transform target;
-    bool a;
+    bool tateidou;
     clothcontrol script;
     cloth2control script2;
     cloth3control script3;
@@ -190,11 +190,11 @@ public class enemycontrol : MonoBehaviour
             {
                 // The initial downward push happens only once; afterwards only the ±lengthmove
                 // edges reverse direction.
-                if (a == false)
+                if (tateidou == false)
                 {
                     rb2d.velocity = Vector3.down * speed;
                 }
-                a = true;
+                tateidou = true;
                 if (transform.position.y >= lengthmove)
                 {
                     // Vector3.up * -speed is downward: at the top edge the boss heads back down.

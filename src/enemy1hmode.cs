@@ -22,7 +22,7 @@ public class enemy1hmode : MonoBehaviour
     public int heartpoint;
     public GameObject heart;
     public bool movechu;
-    int bairitu;
+    int hitkazu;
     // Start is called before the first frame update
     void Start(){
         rb2d = GetComponent<Rigidbody2D>();
@@ -36,9 +36,9 @@ public class enemy1hmode : MonoBehaviour
                 spriteRenderer.sprite = naki;     
             }
             StartCoroutine(Spawn());  
-            // The 51st hit in a row (bairitu 0 through 50) triggers a shake, and hpoint rises by
+            // The 51st hit in a row (hitkazu 0 through 50) triggers a shake, and hpoint rises by
             // one, up to 100.
-            if(bairitu >= 50){
+            if(hitkazu >= 50){
                 if(!movechu){
                 // movechu is already false at this point, so the inner check always passes.
                 StartCoroutine(move());
@@ -48,9 +48,9 @@ public class enemy1hmode : MonoBehaviour
                 }else{
                     hpoint += 1;
                 }
-                bairitu = 0;  
+                hitkazu = 0;  
             }else{
-                bairitu += 1;
+                hitkazu += 1;
             }
             }
         if(collision.CompareTag("nazotama") & !hclear & !movechu){
@@ -62,7 +62,7 @@ public class enemy1hmode : MonoBehaviour
                 spriteRenderer.sprite = naki;     
             }             
             // For nazotama, a shake and an hpoint increase come every 21st hit.
-            if(bairitu >= 20){
+            if(hitkazu >= 20){
                 if(!movechu){
                 StartCoroutine(move2());
                 }
@@ -71,9 +71,9 @@ public class enemy1hmode : MonoBehaviour
                 }else{
                     hpoint += 1;
                 }
-                bairitu = 0;  
+                hitkazu = 0;  
             }else{
-                bairitu += 1;
+                hitkazu += 1;
             }
             }
         }

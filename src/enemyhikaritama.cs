@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// </summary>
 public class enemyhikaritama : MonoBehaviour
 {
-    Vector3 kero;
+    Vector3 ookisa;
     Rigidbody2D rb2d;
     public GameObject boss;
     public GameObject bakuhatu;
@@ -27,7 +27,7 @@ public class enemyhikaritama : MonoBehaviour
         boss = GameObject.FindGameObjectWithTag("enemy");
         script = boss.GetComponent<Enemy3control>();
         rb2d = GetComponent<Rigidbody2D>();
-        kero = gameObject.transform.localScale;
+        ookisa = gameObject.transform.localScale;
         animator = GetComponent<Animator>();
 
         if (script.bosstama == false)
@@ -100,9 +100,9 @@ public class enemyhikaritama : MonoBehaviour
 
         if (speed > 3 && owari == false)
         {
-            kero.x = kero.x * 2;
-            kero.y = kero.y * 2;
-            gameObject.transform.localScale = kero;
+            ookisa.x = ookisa.x * 2;
+            ookisa.y = ookisa.y * 2;
+            gameObject.transform.localScale = ookisa;
             animator.SetBool("kirikae", true);
             GetComponent<BoxCollider2D>().enabled = true;
             Invoke("chien2", 0.3f);

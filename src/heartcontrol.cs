@@ -12,7 +12,7 @@ public class heartcontrol : MonoBehaviour
     Rigidbody2D rb2d;
     public float spped;
     float amari;
-    bool z;
+    bool kettei;
     void Start()
     {
         rb2d = GetComponent<Rigidbody2D>();
@@ -21,7 +21,7 @@ public class heartcontrol : MonoBehaviour
 
     IEnumerator Spawn()
     {
-        while (z == false)
+        while (kettei == false)
         {
             yield return new WaitForSeconds(0.1f);
             // Int Range excludes the top, so y is -2 or -1 and x is -2 to 1.
@@ -47,11 +47,11 @@ public class heartcontrol : MonoBehaviour
             // set.
             if (x == 0 & y == 0)
             {
-                z = false;
+                kettei = false;
             }
             else
             {
-                z = true;
+                kettei = true;
             }
         }
     }

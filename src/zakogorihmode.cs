@@ -11,9 +11,9 @@ public class zakogorihmode : MonoBehaviour
     public GameObject gori;
     public GameObject player;
     public GameObject enemy;
-    private float inurandom;
-    private int inurandom2;
-    private int inukirikae;
+    private float gorirandom;
+    private int gorirandom2;
+    private int gorikirikae;
     private float tatezurasi = 0f;   //?c???E?????????p
     public int zakokazu;
     public bool bossfight;
@@ -59,8 +59,8 @@ public class zakogorihmode : MonoBehaviour
     void make()
     {
         // Float Random.Range includes both ends, so x is in -4.7..4.7.
-        inurandom = Random.Range(-4.7f, 4.7f);   //?Ê?u???E1?R??E?????,?{?c??
-        gori.transform.position = new Vector3(inurandom, 11 + tatezurasi, 0);
+        gorirandom = Random.Range(-4.7f, 4.7f);   //?Ê?u???E1?R??E?????,?{?c??
+        gori.transform.position = new Vector3(gorirandom, 11 + tatezurasi, 0);
         Instantiate(gori);
 
     }

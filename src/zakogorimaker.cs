@@ -9,9 +9,9 @@ public class zakogorimaker : MonoBehaviour
 {
     public GameObject gori;
     public GameObject player;
-    private float inurandom;
-    private int inurandom2;
-    private int inukirikae;
+    private float gorirandom;
+    private int gorirandom2;
+    private int gorikirikae;
     private float tatezurasi=0f;   //?c???E?????????p
     public int zakokazu;
     public bool bossfight;
@@ -60,8 +60,8 @@ public class zakogorimaker : MonoBehaviour
 
     void make()
     {
-        inurandom = Random.Range(-4.7f, 4.7f);   //?Ê?u???E1?R??E?????,?{?c??
-        gori.transform.position = new Vector3(inurandom, 11+tatezurasi, 0);
+        gorirandom = Random.Range(-4.7f, 4.7f);   //?Ê?u???E1?R??E?????,?{?c??
+        gori.transform.position = new Vector3(gorirandom, 11+tatezurasi, 0);
         Instantiate(gori);
         // One per spawned enemy; the wave loop ends once this is 0 or less.
         zakokazu-=1;

@@ -113,7 +113,7 @@ public class Enemy3control : MonoBehaviour
             hyojyo = 2;
             yield return new WaitForSeconds(1);
             // Range(int, int) excludes the upper bound, so laserrandom is 1 to 4.
-            laserrandom = (UnityEngine.Random.Range(1, 5));
+            laserrandom = UnityEngine.Random.Range(1, 5);
             spriteRenderer.sprite = mu;
             for (int i = 0; i != 50 & !script2.cloth2break; i++)
             {
@@ -149,7 +149,7 @@ public class Enemy3control : MonoBehaviour
             Instantiate(enemytama2, transform.position, Quaternion.identity);
             // Range(0, 6) gives 0 to 5, so the paired shots at x = -2 and x = 2 fire on about one
             // cycle in six.
-            count = (UnityEngine.Random.Range(0, 6));
+            count = UnityEngine.Random.Range(0, 6);
             if (count == 5)
             {
                 enemytama7.transform.position = new Vector3(-2, 0, 0);

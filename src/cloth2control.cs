@@ -53,12 +53,10 @@ public class cloth2control : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         Instantiate(bakuhatu);
         yield return new WaitForSeconds(0.2f);
-        // The flag is set before the object is deactivated. Deactivating it stops this coroutine,
-        // so nothing can run after SetActive.
+        // The flag is set before the object is deactivated. Deactivating it stops this coroutine
+        // only at its next wait, so the lines after SetActive still run.
         cloth2break = true;
         gameObject.SetActive(false);
-        // After SetActive(false) has stopped this coroutine, this line and the heart spawn below
-        // do not run.
         pos = new Vector3(transform.position.x-0,transform.position.y+1.5f,0);
         Instantiate(heart,pos,Quaternion.identity);
         }

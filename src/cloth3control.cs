@@ -53,7 +53,8 @@ public class cloth3control : MonoBehaviour
         Instantiate(bakuhatu);
         // There is no extra 0.2 second pause before the break here, unlike in cloth2control.
         cloth3break = true;
-        // Deactivating the object ends this coroutine, so the heart below is not created.
+        // Deactivating the object stops this coroutine only at its next wait, so the heart below
+        // is still created.
         gameObject.SetActive(false);
         pos = new Vector3(transform.position.x+0.3f,transform.position.y+0.5f,0);
         Instantiate(heart,pos,Quaternion.identity);

@@ -44,8 +44,8 @@ public class clothcontrol : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         Instantiate(bakuhatu);
         yield return new WaitForSeconds(0.2f);
-        // Deactivating here ends the coroutine, so the heart and the cloth1break flag below never
-        // run. Enemy2control waits on that flag.
+        // Deactivating stops the coroutine only at its next wait, so the heart and the cloth1break
+        // flag below still come; subcloth2control and the bosses wait on that flag.
         gameObject.SetActive(false);
         pos = new Vector3(transform.position.x-0.5f,transform.position.y+1.5f,0);
         Instantiate(heart,pos,Quaternion.identity);

@@ -55,7 +55,7 @@ public class enemy1hmode : MonoBehaviour
             }
         if(collision.CompareTag("nazotama") & !hclear & !movechu){
             if(dankai == 3){
-                // In stage 3, a nazotama hit sets hclear after half a second, which ends all
+                // At dankai 3, a nazotama hit sets hclear after half a second, which ends all
                 // further hit handling.
                 Invoke("chien",0.5f);  
             }else if(dankai != 2 &dankai !=1){

@@ -28,7 +28,7 @@ public class heartcontrol : MonoBehaviour
             float y = UnityEngine.Random.Range(-2, 0);
             float x = UnityEngine.Random.Range(-2, 2);
             // Shifts the pair so x+y becomes 1 or -2; e.g. x=1, y=-2 gives sum -1, amari 0, so it
-            // stays (1, -2).
+            // becomes (1, -3).
             if (x + y > 0)
             {
                 amari = x + y - 1;
